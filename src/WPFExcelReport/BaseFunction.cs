@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Data.OracleClient;
 using IntexReptServBLClient = ReflectionStudio.Core.BusinessLogics.IntexReptServBLClient;
 using ExcelX.ExcelLib;
-using ReflectionStudio.Core.PubClass;
 using ReflectionStudio.Core.Events;
 using ReflectionStudio.Core;
 using System.Collections;
