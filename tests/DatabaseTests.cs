@@ -3,8 +3,10 @@ using System.Collections;
 using System.Data;
 using System.Data.OracleClient;
 using System.Data.SqlClient;
+using System.Diagnostics;
 using System.Linq;
 using System.Security;
+using System.Text;
 using MySqlConnector;
 using ReflectionStudio.Core.BusinessLogics;
 using WPFExcelReport;
@@ -177,6 +179,41 @@ namespace Tests
             DataRow user = Assert.Single(report.LogIn("00", " TstUser", Secure("Secret ")).Tables["HRSTAMM"].Rows.Cast<DataRow>());
             Assert.Equal("Wei", user["HRNNAME"]);
             Assert.Empty(report.LogIn("00", "TSTUSER", Secure("wrong")).Tables);
+        }
+
+        [Fact]
+        public void ExampleSignsInAndPrintsTheSalesOrderPositions()
+        {
+            Exec("DELETE FROM HRSTAMM WHERE HRBENID='TSTEX   '");
+            Exec("DELETE FROM ABAUFM WHERE ABAAUFLFD='TST801'");
+            Exec("DELETE FROM VKPOS WHERE VKPAUFLFD='TST800'");
+            Exec("INSERT INTO HRSTAMM VALUES ('00', 'TSTEX   ', 'PW      ', 'V', @p0, @p1)", GB("李"), GB("伟"));
+            Exec("INSERT INTO ABAUFM (ABAMANDANT, ABAAUFKRS, ABAAUFLFD, ABAAUFPOS, ABAAPOS, ABAVKAUFTYP, ABAVKAUFKRS, ABAVKAUFLFD, ABAVKAUFPOS) " +
+                "VALUES ('00', 'T6', 'TST801', '001', '0002', 'K', 'KR', 'TST800', '001')");
+            Exec("INSERT INTO VKPOS (VKPAUFKRS, VKPAUFLFD, VKPAUFPOS, VKPSA, VKPMENGE1, VKPLIEFTERM, VKPKDARTNR) VALUES ('KR', 'TST800', '001', 'VP', 50000, 20270301, 'C-800')");
+
+            string output = RunExample("00 tstex pw T6 TST801 001");
+            Assert.StartsWith("0:Signed in: 李 伟", output);
+            Assert.Contains("KR-TST800-001", output);
+            Assert.Matches(@"C-800 +500 20270301", output);
+            Assert.Equal("1:Sign-in failed.", RunExample("00 tstex wrong").Trim());
+        }
+
+        private static string RunExample(string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "Example.exe " + arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                StandardOutputEncoding = Encoding.UTF8,
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
+            };
+            using (Process example = Process.Start(start))
+            {
+                string output = example.StandardOutput.ReadToEnd();
+                example.WaitForExit();
+                return example.ExitCode + ":" + output;
+            }
         }
 
         private static SecureString Secure(string text)
