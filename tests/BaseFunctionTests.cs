@@ -37,7 +37,6 @@ namespace Tests
             Assert.Equal("红色", report.GetGB2312Value(table.Rows[0], "COLOR"));
             Assert.Equal("红色", report.GetGB2312Value(Red8859, "COLOR"));
             Assert.Equal(Red8859, report.ConvertGB2312To8859P1("红色"));
-            // rests on the GB2312 locale (LANG=zh_CN), as on the users' Chinese Windows
             Assert.Equal("红色", report.Convert8859P1ToGB2312(Red8859));
         }
 

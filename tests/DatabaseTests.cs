@@ -76,14 +76,15 @@ namespace Tests
         public void TextsAreJoinedInOrderAndDecoded()
         {
             Exec("DELETE FROM TXTIND WHERE TXTIPIND='TP01'");
-            Exec("DELETE FROM TXTKON WHERE TXTKPIND='TP01'");
-            Exec("INSERT INTO TXTIND VALUES ('00', 'TP01', 'VKP', 'KR-TST300-001')");
-            Exec("INSERT INTO TXTKON VALUES ('00', 'TP01', 2, @p0), ('00', 'TP01', 1, @p1), ('00', 'TP01', 3, '  ')",
+            Exec("DELETE FROM TXTKON WHERE TXTKPIND IN ('TP01', 'TP02')");
+            Exec("DELETE FROM TXTIND WHERE TXTIPIND='TP02'");
+            Exec("INSERT INTO TXTIND VALUES ('00', 'TP01', 'VKP', 'KR-TST300-001'), ('00', 'TP02', 'ABP', 'KR-TST300-001')");
+            Exec("INSERT INTO TXTKON VALUES ('00', 'TP01', 2, @p0), ('00', 'TP01', 1, @p1), ('00', 'TP01', 3, '  '), ('00', 'TP02', 1, 'B')",
                 GB("第二行"), GB("第一行"));
             string nl = System.Environment.NewLine;
             Assert.Equal("第一行" + nl + "第二行" + nl, report.GetCommentsFromTXTIND("VKP", "KR-TST300-001"));
 
-            DataTable texts = report.GetTXT("TST300").Tables["TXTKON"];
+            DataTable texts = report.GetTXT("TST300", "VKP").Tables["TXTKON"];
             Assert.Equal(new object[] { 1m, 2m, 3m }, texts.Rows.Cast<DataRow>().Select(row => row["TXTKPOS"]));
             Assert.Equal("KR-TST300-001", texts.Rows[0]["TXTISIND"]);
         }
@@ -118,6 +119,12 @@ namespace Tests
             Assert.Equal("000042", report.GetAUFLFD("T6", "TSTKEY"));
             Assert.Equal("000043", report.GetAUFLFD("T6", "TSTKEY"));
             Assert.Equal("000000", report.GetAUFLFD("T6", "TSTNONE"));
+
+            string shortKey = "00TSTSHORTT6          00";
+            Exec("DELETE FROM SDDAT WHERE SDSA='0022' AND SDKEY=@p0", shortKey);
+            Exec("INSERT INTO SDDAT VALUES ('0022', @p0, @p1)", shortKey, new string(' ', 47) + "000007X");
+            Assert.Equal("000008", report.GetAUFLFD("T6", "TSTSHORT"));
+            Assert.Equal("000009", report.GetAUFLFD("T6", "TSTSHORT"));
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace WPFExcelReport
                 this.dicQueryParamater.Add("ConnectionString", oracmd.Connection.ConnectionString);
                 foreach (OracleParameter setex in oracmd.Parameters)
                 {
-                    this.dicQueryParamater.Add(setex.ParameterName.ToString(), setex.Value.ToString());
+                    this.dicQueryParamater.Add(setex.ParameterName.ToString(), Convert.ToString(setex.Value));
                 }
                 setLocal = this.proxy.GetDataSetByQuery(this.dicQueryParamater);
             }
@@ -74,7 +74,7 @@ namespace WPFExcelReport
                 this.dicQueryParamater.Add("ConnectionString", sqlcommand.Connection.ConnectionString);
                 foreach (SqlParameter ex in sqlcommand.Parameters)
                 {
-                    this.dicQueryParamater.Add(ex.ParameterName.ToString(), ex.Value.ToString());
+                    this.dicQueryParamater.Add(ex.ParameterName.ToString(), Convert.ToString(ex.Value));
                 }
                 setLocal = this.proxy.GetDataSetByQuery(this.dicQueryParamater);
             }
@@ -277,11 +277,11 @@ namespace WPFExcelReport
         public string GetDate(object  sender)
         {
             DatePicker DP = (DatePicker)sender;
-            DateTime d = (DateTime)DP.SelectedDate;
             string iDate = "";
             string year, month, day;
             try
             {
+                DateTime d = (DateTime)DP.SelectedDate;
                 year = d.Year.ToString();
                 month = Right("00" + d.Month.ToString(), 2);
                 day = Right("00" + d.Day.ToString(), 2);
@@ -781,7 +781,7 @@ namespace WPFExcelReport
 
         public string Convert8859P1ToGB2312(string s)
         {
-            return System.Text.Encoding.Default.GetString(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(s));
+            return System.Text.Encoding.GetEncoding("gb2312").GetString(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(s));
         }
 
         public string ConvertGB2312To8859P1(string s)
@@ -828,7 +828,7 @@ namespace WPFExcelReport
                 NEWORDER = Right("000000" + (intTemp + 1).ToString(), 6);
 
                 dwSDDAT["SDDATEN"] = dwSDDAT["SDDATEN"].ToString().Substring(0, 47) + NEWORDER +
-                                        dwSDDAT["SDDATEN"].ToString().Substring(53, 119);
+                                        dwSDDAT["SDDATEN"].ToString().Substring(53);
                 sql = "UPDATE SDDAT SET SDDATEN=:SDDATEN WHERE SDSA='0022' AND SDKEY=:SDKEY";
                 oracleCommand = OracleDB.CreateCommand();
                 oracleCommand.CommandText = sql;
@@ -838,6 +838,7 @@ namespace WPFExcelReport
             }
             catch (Exception ex)
             {
+                NEWORDER = "000000";
                 Tracer.Error(ex.StackTrace, ex);
             }
             return NEWORDER;
@@ -968,10 +969,11 @@ namespace WPFExcelReport
 
                 oracleCommand.CommandText =
                   @"SELECT TRIM(TXTISIND) AS TXTISIND,TXTITXTART,TXTIPIND,TXTKPOS,TXTKTEXT FROM TXTIND T JOIN TXTKON ON TXTIMANDANT=TXTKMANDANT AND
-                        TXTIPIND=TXTKPIND WHERE TXTIMANDANT=:TXTIMANDANT AND TXTISIND LIKE :TXTISIND AND TXTITXTART LIKE '%%' ORDER BY 1,2,3,4";
+                        TXTIPIND=TXTKPIND WHERE TXTIMANDANT=:TXTIMANDANT AND TXTISIND LIKE :TXTISIND AND TXTITXTART LIKE :TXTITXTART ORDER BY 1,2,3,4";
 
                 oracleCommand.Parameters.Add("TXTIMANDANT", OracleType.NVarChar).Value = "00";
                 oracleCommand.Parameters.Add("TXTISIND", OracleType.NVarChar).Value = "%" + VKPAUF + "%";
+                oracleCommand.Parameters.Add("TXTITXTART", OracleType.NVarChar).Value = "%" + TXTITXTART + "%";
 
                 setTemp = Connect2Proxy(oracleCommand);
                 dtParent = setTemp.Tables[0];
