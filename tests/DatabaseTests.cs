@@ -75,9 +75,8 @@ namespace Tests
         [Fact]
         public void TextsAreJoinedInOrderAndDecoded()
         {
-            Exec("DELETE FROM TXTIND WHERE TXTIPIND='TP01'");
+            Exec("DELETE FROM TXTIND WHERE TXTIPIND IN ('TP01', 'TP02')");
             Exec("DELETE FROM TXTKON WHERE TXTKPIND IN ('TP01', 'TP02')");
-            Exec("DELETE FROM TXTIND WHERE TXTIPIND='TP02'");
             Exec("INSERT INTO TXTIND VALUES ('00', 'TP01', 'VKP', 'KR-TST300-001'), ('00', 'TP02', 'ABP', 'KR-TST300-001')");
             Exec("INSERT INTO TXTKON VALUES ('00', 'TP01', 2, @p0), ('00', 'TP01', 1, @p1), ('00', 'TP01', 3, '  '), ('00', 'TP02', 1, 'B')",
                 GB("第二行"), GB("第一行"));
