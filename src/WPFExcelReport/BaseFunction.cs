@@ -49,9 +49,9 @@ namespace WPFExcelReport
                 this.dicQueryParamater.Add("CommandText", oracmd.CommandText);
                 this.dicQueryParamater.Add("CommandType", oracmd.CommandType.ToString());
                 this.dicQueryParamater.Add("ConnectionString", oracmd.Connection.ConnectionString);
-                foreach (OracleParameter setex in oracmd.Parameters)
+                foreach (OracleParameter parameter in oracmd.Parameters)
                 {
-                    this.dicQueryParamater.Add(setex.ParameterName.ToString(), Convert.ToString(setex.Value));
+                    this.dicQueryParamater.Add(parameter.ParameterName.ToString(), Convert.ToString(parameter.Value));
                 }
                 setLocal = this.proxy.GetDataSetByQuery(this.dicQueryParamater);
             }
@@ -72,9 +72,9 @@ namespace WPFExcelReport
                 this.dicQueryParamater.Add("CommandText", sqlcommand.CommandText);
                 this.dicQueryParamater.Add("CommandType", sqlcommand.CommandType.ToString());
                 this.dicQueryParamater.Add("ConnectionString", sqlcommand.Connection.ConnectionString);
-                foreach (SqlParameter ex in sqlcommand.Parameters)
+                foreach (SqlParameter parameter in sqlcommand.Parameters)
                 {
-                    this.dicQueryParamater.Add(ex.ParameterName.ToString(), Convert.ToString(ex.Value));
+                    this.dicQueryParamater.Add(parameter.ParameterName.ToString(), Convert.ToString(parameter.Value));
                 }
                 setLocal = this.proxy.GetDataSetByQuery(this.dicQueryParamater);
             }
