@@ -51,7 +51,7 @@ namespace WPFExcelReport
                 this.dicQueryParamater.Add("ConnectionString", oracmd.Connection.ConnectionString);
                 foreach (OracleParameter parameter in oracmd.Parameters)
                 {
-                    this.dicQueryParamater.Add(parameter.ParameterName.ToString(), Convert.ToString(parameter.Value));
+                    this.dicQueryParamater.Add(parameter.ParameterName, Convert.ToString(parameter.Value));
                 }
                 setLocal = this.proxy.GetDataSetByQuery(this.dicQueryParamater);
             }
@@ -74,7 +74,7 @@ namespace WPFExcelReport
                 this.dicQueryParamater.Add("ConnectionString", sqlcommand.Connection.ConnectionString);
                 foreach (SqlParameter parameter in sqlcommand.Parameters)
                 {
-                    this.dicQueryParamater.Add(parameter.ParameterName.ToString(), Convert.ToString(parameter.Value));
+                    this.dicQueryParamater.Add(parameter.ParameterName, Convert.ToString(parameter.Value));
                 }
                 setLocal = this.proxy.GetDataSetByQuery(this.dicQueryParamater);
             }
@@ -420,8 +420,7 @@ namespace WPFExcelReport
         /// <returns></returns>
         public DataTable ImportDataRow(DataRow DataRowSrc)
         {
-            DataTable dtlocal = new DataTable();
-            dtlocal = DataRowSrc.Table.Clone();
+            DataTable dtlocal = DataRowSrc.Table.Clone();
             dtlocal.ImportRow(DataRowSrc);
             return dtlocal;
         }
@@ -460,7 +459,7 @@ namespace WPFExcelReport
             {
                 Tracer.Error(ex.StackTrace, ex);
             }
-            return dtObjectDataSet; ;
+            return dtObjectDataSet;
         }
         /// <summary>
         /// 将单条记录添加到数据集
@@ -552,7 +551,7 @@ namespace WPFExcelReport
             {                
                 if (dtSource.Columns.Contains(column))
                 {
-                    EnumerableRowCollection<DataRow> queryCollection = dtSource.AsEnumerable().Cast<DataRow>().Where(dwSource => dwSource[column].ToString().Trim() == "");
+                    EnumerableRowCollection<DataRow> queryCollection = dtSource.AsEnumerable().Where(dwSource => dwSource[column].ToString().Trim() == "");
                     foreach (DataRow dwTemp in queryCollection)
                     {
                         dwTemp[column] = "0";
@@ -575,8 +574,7 @@ namespace WPFExcelReport
             string retStr = "";
             try
             {
-                OracleCommand command = new OracleCommand();
-                command = this.OracleDB.CreateCommand();
+                OracleCommand command = this.OracleDB.CreateCommand();
                 command.CommandText = " SELECT * FROM INTEX.SDDAT WHERE SDSA=:SDSA and SDKEY like :SDKEY";
                 command.Parameters.Add("SDSA", OracleType.NVarChar).Value = SDSA;
                 command.Parameters.Add("SDKEY", OracleType.NVarChar).Value = SDKEY + "%";
@@ -604,8 +602,7 @@ namespace WPFExcelReport
             string retStr = "000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000";
             try
             {
-                OracleCommand command = new OracleCommand();
-                command = this.OracleDB.CreateCommand();
+                OracleCommand command = this.OracleDB.CreateCommand();
                 command.CommandText = " SELECT * FROM INTEX.SDDAT WHERE SDSA=:SDSA and SDKEY like :SDKEY";
                 command.Parameters.Add("SDSA", OracleType.NVarChar).Value = SDSA;
                 command.Parameters.Add("SDKEY", OracleType.NVarChar).Value = SDKEY + "%";
@@ -803,7 +800,7 @@ namespace WPFExcelReport
             try
             {
                 KEY = Left(KEY + "    ", 8);
-                string sql; ;
+                string sql;
                 sql = "SELECT * FROM SDDAT WHERE SDSA='0022' AND SDKEY=:SDKEY";
                 string SDKEY = "00" + KEY + ordType + "          00";
                 OracleCommand oracleCommand = OracleDB.CreateCommand();
@@ -934,7 +931,6 @@ namespace WPFExcelReport
                 {
                     dtParent = setTemp.Tables[0];
                     dtParent.TableName = "WASTAMM";
-                    Queue queueColumn = new Queue();
                     setLocal.Merge(setTemp);
                 }
 
@@ -957,9 +953,7 @@ namespace WPFExcelReport
         public DataSet GetTXT(string VKPAUF, string TXTITXTART = "")
         {
             DataSet setLocal = new DataSet();
-            DataSet setTemp1 = new DataSet();
             DataSet setTemp = new DataSet();
-            DataSet setMerge = new DataSet();
             DataTable dtParent = null;
 
 

@@ -104,7 +104,7 @@ namespace ReflectionStudio.Core.Database.INTEXDataSetTableAdapters
             {
                 dataTable.Clear();
             }
-            int returnValue = this.Adapter.Fill(((System.Data.DataTable)(dataTable)));
+            int returnValue = this.Adapter.Fill(dataTable);
             return returnValue;
         }
         [DebuggerNonUserCode()]
