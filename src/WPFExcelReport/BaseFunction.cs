@@ -847,22 +847,22 @@ namespace WPFExcelReport
 
         public double TONE(double CIN, string CTYPE = "NM")
         {
-            double rtonverl = 0;
+            double retTone = 0;
             try
             {
                 switch (CTYPE)
                 {
                     case "NM":
-                        rtonverl = 0.5905 * CIN;
+                        retTone = 0.5905 * CIN;
                         break;
                     case "TEX":
-                        rtonverl = 590.54 / CIN;
+                        retTone = 590.54 / CIN;
                         break;
                     case "DEN":
-                        rtonverl = 5315 / CIN;
+                        retTone = 5315 / CIN;
                         break;
                     default:
-                        rtonverl = CIN;
+                        retTone = CIN;
                         break;
                 }
             }
@@ -870,23 +870,23 @@ namespace WPFExcelReport
             {
                 Tracer.Error(ex.StackTrace, ex);
             }
-            return rtonverl;
+            return retTone;
         }
 
         public double MTR1KG(double CIN, string CTYPE = "NM")
         {
-            double rMrt1KG = 0;
+            double retMtr1KG = 0;
             double Tone = 0;
             try
             {
                 Tone = TONE(CIN, CTYPE);
-                rMrt1KG = Tone * 840 * 0.9144 / 0.4536;
+                retMtr1KG = Tone * 840 * 0.9144 / 0.4536;
             }
             catch (Exception ex)
             {
                 Tracer.Error(ex.StackTrace, ex);
             }
-            return rMrt1KG;
+            return retMtr1KG;
 
         }
         #endregion
